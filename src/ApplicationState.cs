@@ -1,0 +1,11 @@
+using System;
+
+[Serializable]
+public enum ApplicationState
+{
+	Loading,
+	MainMenu,
+	LevelKeuzeMenu,
+	Playing,
+	PlayServices
+}

@@ -1,0 +1,12 @@
+using System;
+
+[Serializable]
+public enum DeelnemerStatus
+{
+	Blij,
+	Ongeduldig,
+	Boos,
+	Woedend,
+	Gecrasht,
+	Aangekomen
+}

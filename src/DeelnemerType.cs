@@ -1,0 +1,10 @@
+using System;
+
+[Serializable]
+public enum DeelnemerType
+{
+	Vrachtauto,
+	Auto,
+	Fiets,
+	Voetganger
+}

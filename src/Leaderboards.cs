@@ -1,0 +1,11 @@
+using System;
+
+[Serializable]
+public enum Leaderboards
+{
+	leeg,
+	CgkI2ILLyNIPEAIQAg,
+	CgkI2ILLyNIPEAIQAw,
+	CgkI2ILLyNIPEAIQBA,
+	CgkI2ILLyNIPEAIQBQ,
+}

@@ -1,0 +1,20 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class particleScript : MonoBehaviour
+{
+	public particleScript()
+	{
+	}
+
+	public new virtual void Start()
+	{
+		// Draws particles on the smiley sorting layer.
+		renderer.sortingLayerName = "smiley";
+	}
+
+	public new virtual void Main()
+	{
+	}
+}
