@@ -84,6 +84,7 @@ public class ApplicationScript : MonoBehaviour
 			GPGManager.authenticationFailedEvent += gpgInlogMislukt;
 			GPGManager.userSignedOutEvent += gpgUitgelogd;
 			GPGManager.submitScoreSucceededEvent += gpgLeaderboardSucces;
+			gpgInit = true;
 		}
 	}
 	
