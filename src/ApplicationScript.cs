@@ -412,7 +412,9 @@ public class ApplicationScript : MonoBehaviour
 		trafficGame.StartGame();
 		
 		// Playing is set only after the level has been loaded and started. Update and OnGUI use
-		// trafficGame only in this state, so they never touch it half-built.
+		// trafficGame only in this state, so they never touch it half-built. The first step counts
+		// from here, not from the last frame played.
+		tijdVorigeStap = Time.realtimeSinceStartup;
 		applicationState = ApplicationState.Playing;
 	}
 
