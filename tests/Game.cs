@@ -49,6 +49,40 @@ public sealed class Game : IDisposable
 		return Do(string.Format(CultureInfo.InvariantCulture, "tap {0} {1}", r[0] + r[2] / 2, r[1] + r[3] / 2));
 	}
 
+	// Taps level n in the level select and plays its first frame.
+	public TrafficGame Level(int n)
+	{
+		Tap("go");
+		Tap("", n - 1);
+		Do("wait 0.03");
+		return app.trafficGame;
+	}
+
+	// Plays frame by frame until the condition holds, for at most the given seconds of frames.
+	public string Until(Func<bool> condition, float seconds)
+	{
+		string printed = "";
+		for (int frame = 0; !condition(); frame++)
+		{
+			Assert.True(frame < seconds * 30, "not within " + seconds + " s");
+			printed += Do("wait 0.03");
+		}
+		return printed;
+	}
+
+	public static Deelnemer Car(string name)
+	{
+		GameObject car = GameObject.Find(name);
+		return car == null ? null : (Deelnemer)car.GetComponent("Deelnemer");
+	}
+
+	// A position in board units (the level data's), y downward.
+	public Vector2 Board(Component component)
+	{
+		Vector3 p = component.transform.position;
+		return new Vector2(p.x / app.trafficGame.positieFactor, -p.y / app.trafficGame.positieFactor);
+	}
+
 	// The rects (x, y, width, height) of the last frame's GUI calls of this kind and texture or text.
 	public static float[][] Drawn(string kind, string what)
 	{
