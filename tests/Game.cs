@@ -70,6 +70,14 @@ public sealed class Game : IDisposable
 		return printed;
 	}
 
+	// Turns both lights green and plays on until the crossing roads' cars collide.
+	public string Crash()
+	{
+		Tap("", 0);
+		Tap("", 1);
+		return Until(() => app.trafficGame.gameOver, 30);
+	}
+
 	public static Deelnemer Car(string name)
 	{
 		GameObject car = GameObject.Find(name);

@@ -261,9 +261,7 @@ public class LevelTests
 			game.Do("wait 1.1");
 			level.VerhoogScore(10);
 			level.VerhoogScore(10);
-			game.Tap("", 0);
-			game.Tap("", 1);
-			string printed = game.Until(() => level.gameOver, 30);
+			string printed = game.Crash();
 			printed += game.Do("wait 0.03");
 			Assert.Contains("GAME OVER: ", printed);
 			Assert.Contains("sound crash", printed);
@@ -296,9 +294,7 @@ public class LevelTests
 			PlayerPrefs.SetInt("level1_leaderboard", 1);
 			TrafficGame level = game.Level(1);
 			level.VerhoogScore(500);
-			game.Tap("", 0);
-			game.Tap("", 1);
-			game.Until(() => level.gameOver, 30);
+			game.Crash();
 			game.Do("wait 0.03");
 			Assert.Single(Game.Drawn("label", "\"Game over\""));
 			game.Do("wait 5.1");
@@ -394,9 +390,7 @@ public class LevelTests
 			TrafficGame level = game.Level(1);
 			game.Do("wait 1.1");
 			level.VerhoogScore(10);
-			game.Tap("", 0);
-			game.Tap("", 1);
-			game.Until(() => level.gameOver, 30);
+			game.Crash();
 			game.Do("wait 5.1");
 			Assert.Equal(2, sent);
 			Assert.Equal(1, PlayerPrefs.GetInt("level1_leaderboard"));
@@ -409,10 +403,8 @@ public class LevelTests
 
 			Assert.Contains("achievements: FIRST_GAME=0/0 HAPPY_COMBO=1/0 100_GAMES=0/100 2500_COMBOS=1/2400 250_HAPPY=1/0 LEVEL1_5000=1/0 LEVEL1_7500=1/0 LEVEL2_5000=0/0 LEVEL2_7500=1/0", game.Tap("achievements"));
 
-			level = game.Level(1);
-			game.Tap("", 0);
-			game.Tap("", 1);
-			game.Until(() => level.gameOver, 30);
+			game.Level(1);
+			game.Crash();
 			game.Do("wait 5.1");
 			Assert.Equal(2, sent);
 		}
