@@ -192,7 +192,7 @@ public class Deelnemer : MonoBehaviour
             {
                 GaRijden();
             }
-            for (int i = 0; i < voorColliders.Length; i++)
+            for (int i = 0; achterkantGeraakt != flag && i < voorColliders.Length; i++)
             {
                 Collider2D voor = voorColliders[i];
                 if (voor.tag == "stoplicht")
