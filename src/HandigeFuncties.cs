@@ -65,12 +65,13 @@ public class HandigeFuncties
         int aantal = 0;
         float product = 1f;
         float kans;
-        while (product > grens)
+        do
         {
             ++aantal;
             kans = UnityEngine.Random.value;
             product *= kans;
         }
+        while (product > grens);
         return aantal - 1;
     }
 

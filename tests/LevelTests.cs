@@ -55,6 +55,7 @@ public class LevelTests
 			Assert.InRange(game.Board(first).x + 77, 1280, 1300);
 			Assert.InRange(game.Board(first).x - game.Board(second).x, 150, 250);
 			Assert.Equal(new Vector2(1400, 605), game.Board(Game.Car("deelnemer 2.0")));
+			Assert.Equal(0, HandigeFuncties.PoissonRandomNumber(0));
 		}
 		using (var game = new Game())
 		{
