@@ -283,7 +283,7 @@ public class Deelnemer : MonoBehaviour
         {
             Wegpunt volgende = GameObject.Find("wegpunt " + wegNummer + "." + (wegpuntNummer + 1)).GetComponent("Wegpunt") as Wegpunt;
             Vector3 nieuwePositie = transform.position;
-            // Headings that are multiples of 180 run vertically, so only y is aligned; otherwise
+            // Headings that are multiples of 180 run horizontally, so only y is aligned; otherwise
             // x.
             if (gewensteRichting % 180 == 0)
             {
