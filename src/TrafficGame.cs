@@ -390,6 +390,8 @@ public class TrafficGame
 			}
 		}
 
+		Resources.UnloadAsset(bindData);
+
 		TextAsset bindData22 = (TextAsset)(Resources.Load("Data/level_stoplichten", typeof(TextAsset)));
 		data = bindData22.text.Split(new string[] { "\n" }, StringSplitOptions.None);
 
