@@ -62,8 +62,9 @@ public class LevelTests
 			// The fourth car queuing on level 2's road 2 stops with its front point on waypoint 2.1.
 			game.Level(2);
 			game.Until(() => Game.Car("deelnemer 2.3") != null && Game.Car("deelnemer 2.3").rigidbody2D.velocity.y == 0, 60);
-			Assert.InRange(game.Board(Game.Car("deelnemer 2.3").transform.Find("punt_voor")).y, 1326, 1346);
-			Assert.InRange(game.Board(Game.Car("deelnemer 2.3")).y - game.Board(Game.Car("deelnemer 2.2")).y, 200, 250);
+			Deelnemer fourth = Game.Car("deelnemer 2.3");
+			Assert.InRange(game.Board(fourth.transform.Find("punt_voor")).y, 1326, 1346);
+			Assert.InRange(game.Board(fourth).y - game.Board(Game.Car("deelnemer 2.2")).y, 200, 250);
 		}
 	}
 
