@@ -188,11 +188,10 @@ public class ApplicationScript : MonoBehaviour
     {
 		for (int i = 1; i <= aantalLevels; i++)
 		{
-			bool signedIn = true;
 			// A level is submitted only if it has not been confirmed yet, has a stored score above
 			// zero, and the player is signed in. The success callback at gpgLeaderboardSucces is
 			// what sets the confirmation flag.
-			if (HandigeFuncties.GetPlayerPrefInt("level" + i + "_leaderboard") == 0 && HandigeFuncties.GetPlayerPrefInt("level" + i + "_score") > 0 && PlayGameServices.isSignedIn() == signedIn)
+			if (HandigeFuncties.GetPlayerPrefInt("level" + i + "_leaderboard") == 0 && HandigeFuncties.GetPlayerPrefInt("level" + i + "_score") > 0 && PlayGameServices.isSignedIn())
 				{ PlayGameServices.submitScore((System.Enum.GetNames(typeof(Leaderboards))[i]).ToString(), HandigeFuncties.GetPlayerPrefInt("level" + i + "_score")); }
 		}
 	}

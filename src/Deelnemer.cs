@@ -128,8 +128,6 @@ public class Deelnemer : MonoBehaviour
 
     public virtual void FixedUpdate()
     {
-        // Constant true; comparisons against it are plain boolean tests.
-        bool flag = true;
         Collider2D[] voorColliders = Physics2D.OverlapPointAll(puntVoor.position);
         Collider2D[] afstandColliders = Physics2D.OverlapPointAll(puntVoorAfstand.position);
         Collider2D[] achterColliders = Physics2D.OverlapPointAll(transform.Find("achterkant").transform.position);
@@ -154,7 +152,7 @@ public class Deelnemer : MonoBehaviour
                 {
                     // stopstreepGeraakt is set when the front touches a light, so this fires once
                     // per light, after the whole vehicle has crossed.
-                    if (deelnemerStatus != DeelnemerStatus.Aangekomen && stopstreepGeraakt == flag)
+                    if (deelnemerStatus != DeelnemerStatus.Aangekomen && stopstreepGeraakt)
                     {
                         stopstreepGeraakt = false;
                         if (deelnemerStatus != DeelnemerStatus.Blij)
@@ -184,7 +182,7 @@ public class Deelnemer : MonoBehaviour
             }
             // A vehicle ahead within following distance takes priority over anything the front
             // point touches in the same step.
-            if (achterkantGeraakt == flag)
+            if (achterkantGeraakt)
             {
                 StopMetRijden("achterkant");
             }
@@ -192,7 +190,7 @@ public class Deelnemer : MonoBehaviour
             {
                 GaRijden();
             }
-            for (int i = 0; achterkantGeraakt != flag && i < voorColliders.Length; i++)
+            for (int i = 0; !achterkantGeraakt && i < voorColliders.Length; i++)
             {
                 Collider2D voor = voorColliders[i];
                 if (voor.tag == "stoplicht")
@@ -227,7 +225,7 @@ public class Deelnemer : MonoBehaviour
                     {
                         // Furious arrivals earn nothing; the smiley and Aangekomen status only
                         // follow when VerhoogScore returns true.
-                        if (deelnemerStatus != DeelnemerStatus.Woedend && (GameObject.Find("achtergrond").GetComponent("achtergrond") as achtergrond).trafficGame.VerhoogScore(wegpunt.aantalPunten) == flag)
+                        if (deelnemerStatus != DeelnemerStatus.Woedend && (GameObject.Find("achtergrond").GetComponent("achtergrond") as achtergrond).trafficGame.VerhoogScore(wegpunt.aantalPunten))
                         {
                             GameObject smiley = (GameObject)UnityEngine.Object.Instantiate(smileyPrefab, transform.position, Quaternion.identity);
                             smiley.transform.localScale = new Vector3(positieFactor, positieFactor, positieFactor);

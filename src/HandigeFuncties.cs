@@ -91,9 +91,8 @@ public class HandigeFuncties
     /// </summary>
     public static int GetPlayerPrefInt(string key)
     {
-        bool flag = true;
         int num = 0;
-        if (PlayerPrefs.HasKey(key) == flag)
+        if (PlayerPrefs.HasKey(key))
             num = PlayerPrefs.GetInt(key);
         return num;
     }

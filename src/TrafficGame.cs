@@ -530,8 +530,6 @@ public class TrafficGame
 
 	public virtual void DrawGame()
 	{
-		bool gameOverTonen = true;
-
 		foreach (Stoplicht stoplicht in stoplichten)
 		{
 			stoplicht.DrawStoplicht(cameraAudio, gameSizeFactor, positieFactor, leftBorderMenu, topBorderMenu);
@@ -546,7 +544,7 @@ public class TrafficGame
 			GUI.DrawTexture(new Rect(Screen.width - 1600 * positieFactor / gameSizeFactor, -10 * positieFactor / gameSizeFactor, comboTextures[comboAantal].width * positieFactor / gameSizeFactor, comboTextures[comboAantal].height * positieFactor / gameSizeFactor), comboTextures[comboAantal]);
 		}
 
-		if (gameOver == gameOverTonen)
+		if (gameOver)
 		{
 			GUI.DrawTexture(new Rect(Screen.width / 2 - textBackgroundTexture.width * positieFactor / gameSizeFactor, Screen.height / 2 - textBackgroundTexture.height * positieFactor / gameSizeFactor, textBackgroundTexture.width * positieFactor / gameSizeFactor * 2, textBackgroundTexture.height * positieFactor / gameSizeFactor * 2), textBackgroundTexture, ScaleMode.ScaleAndCrop, true, 0);
 
