@@ -192,7 +192,7 @@ public class ApplicationScript : MonoBehaviour
 			// zero, and the player is signed in. The success callback at gpgLeaderboardSucces is
 			// what sets the confirmation flag.
 			if (HandigeFuncties.GetPlayerPrefInt("level" + i + "_leaderboard") == 0 && HandigeFuncties.GetPlayerPrefInt("level" + i + "_score") > 0 && PlayGameServices.isSignedIn())
-				{ PlayGameServices.submitScore((System.Enum.GetNames(typeof(Leaderboards))[i]).ToString(), HandigeFuncties.GetPlayerPrefInt("level" + i + "_score")); }
+				{ PlayGameServices.submitScore(Enum.GetNames(typeof(Leaderboards))[i], HandigeFuncties.GetPlayerPrefInt("level" + i + "_score")); }
 		}
 	}
 
@@ -255,13 +255,13 @@ public class ApplicationScript : MonoBehaviour
 		applicationState = ApplicationState.Loading;
 		
 		//ratio
-		float ratioX = UnityScript.Lang.UnityBuiltins.parseFloat(Screen.width)/1024;
+		float ratioX = Screen.width/1024f;
 		// The menu art is laid out for 1024x576 and the game art for 2048x1536. On a 1920x1080
 		// screen, ratioXgame is 0.9375 and ratioYgame is about 0.703, so the smaller ratio, 0.703,
 		// is used for the game and the whole field fits on screen.
-		float ratioY = UnityScript.Lang.UnityBuiltins.parseFloat(Screen.height)/576;
-		float ratioXgame = UnityScript.Lang.UnityBuiltins.parseFloat(Screen.width)/2048f;
-		float ratioYgame = UnityScript.Lang.UnityBuiltins.parseFloat(Screen.height)/1536f;
+		float ratioY = Screen.height/576f;
+		float ratioXgame = Screen.width/2048f;
+		float ratioYgame = Screen.height/1536f;
 		
 		if (ratioXgame < ratioYgame)
 		{

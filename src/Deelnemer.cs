@@ -81,8 +81,8 @@ public class Deelnemer : MonoBehaviour
         GameObject smileyObj)
     {
         deelnemerType = type_in;
-        positie.x = (float)x_in;
-        positie.y = (float)y_in;
+        positie.x = x_in;
+        positie.y = y_in;
         positieFactor = positieFactor_in;
         wegNummer = wegnummer_in;
         // -1 so that waypoint 0 on this road still counts as a new, higher waypoint when first
@@ -159,7 +159,7 @@ public class Deelnemer : MonoBehaviour
                         {
                             if (deelnemerStatus == DeelnemerStatus.Boos)
                             {
-                                (GameObject.Find("Main Camera").GetComponent("AudioSource") as AudioSource).PlayOneShot(blijGeluid, (float)HandigeFuncties.GetPlayerPrefInt("volume"));
+                                (GameObject.Find("Main Camera").GetComponent("AudioSource") as AudioSource).PlayOneShot(blijGeluid, HandigeFuncties.GetPlayerPrefInt("volume"));
                             }
                             // Furious road users stay furious; everyone else is calmed and their
                             // waiting time cleared.
@@ -206,7 +206,7 @@ public class Deelnemer : MonoBehaviour
                     else if (stoplicht.stoplichtKleur == StoplichtKleur.Rood && wachttijd >= tijdWoedend && deelnemerStatus != DeelnemerStatus.Woedend)
                     {
                         GaRijden();
-                        (GameObject.Find("Main Camera").GetComponent("AudioSource") as AudioSource).PlayOneShot(woedendGeluid, (float)HandigeFuncties.GetPlayerPrefInt("volume"));
+                        (GameObject.Find("Main Camera").GetComponent("AudioSource") as AudioSource).PlayOneShot(woedendGeluid, HandigeFuncties.GetPlayerPrefInt("volume"));
                         SetHumeur(DeelnemerStatus.Woedend);
                     }
                     else
@@ -262,7 +262,7 @@ public class Deelnemer : MonoBehaviour
                     UnityEngine.Object.Destroy(rook, 5f);
                     achtergrond achtergrondScript = GameObject.Find("achtergrond").GetComponent("achtergrond") as achtergrond;
                     achtergrondScript.trafficGame.GameOver();
-                    (GameObject.Find("Main Camera").GetComponent("AudioSource") as AudioSource).PlayOneShot(crashGeluid, (float)HandigeFuncties.GetPlayerPrefInt("volume"));
+                    (GameObject.Find("Main Camera").GetComponent("AudioSource") as AudioSource).PlayOneShot(crashGeluid, HandigeFuncties.GetPlayerPrefInt("volume"));
                     break;
                 }
             }
@@ -396,7 +396,7 @@ public class Deelnemer : MonoBehaviour
                 smileyAnimator.SetTrigger("IsWoedend");
             if (deelnemerStatus == DeelnemerStatus.Boos)
             {
-                (GameObject.Find("Main Camera").GetComponent("AudioSource") as AudioSource).PlayOneShot(boosGeluid, (float)HandigeFuncties.GetPlayerPrefInt("volume"));
+                (GameObject.Find("Main Camera").GetComponent("AudioSource") as AudioSource).PlayOneShot(boosGeluid, HandigeFuncties.GetPlayerPrefInt("volume"));
                 smileyAnimator.SetTrigger("IsBoos");
             }
             if (deelnemerStatus == DeelnemerStatus.Ongeduldig)

@@ -18,7 +18,7 @@ public class HandigeFuncties
         while (index <= 360)
         {
             // Entry i holds acos(i/180 - 1), covering cosines -1 to 1 in steps of 1/180.
-            this.acosLookupArray.Add(Mathf.Acos((float)index / 180f - 1f));
+            this.acosLookupArray.Add(Mathf.Acos(index / 180f - 1f));
             ++index;
         }
     }
@@ -61,7 +61,7 @@ public class HandigeFuncties
     /// </summary>
     public static int PoissonRandomNumber(float lambda)
     {
-        float grens = Mathf.Exp(Convert.ToSingle(-lambda));
+        float grens = Mathf.Exp(-lambda);
         int aantal = 0;
         float product = 1f;
         float kans;

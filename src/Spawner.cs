@@ -55,7 +55,7 @@ public class Spawner : MonoBehaviour
         {
             Vector2 vrijePositie = wachtLijst[0].weg.GetVrijePositie(positieFactor, leftBorder, topBorder);
             // The road's free position must be within 600 units of this spawner.
-            if (Vector2.Distance(vrijePositie, new Vector2((float)xPos, (float)yPos)) < 600f)
+            if (Vector2.Distance(vrijePositie, new Vector2(xPos, yPos)) < 600f)
             {
                 wachtLijst[0].weg.VoegDeelnemerToe(wachtLijst[0].type, positieFactor, leftBorder, topBorder);
                 wachtLijst.RemoveAt(0);

@@ -89,7 +89,7 @@ public class Stoplicht : MonoBehaviour
         // The 300-unit square is centred on the sprite, scaled from world to screen.
         if (GUI.Button(new Rect(transform.Find("sprite").transform.position.x / gameSizeFactor - 150f * positieFactor / gameSizeFactor, Mathf.Abs(transform.Find("sprite").transform.position.y) / gameSizeFactor - 150f * positieFactor / gameSizeFactor, 300f * positieFactor / gameSizeFactor, 300f * positieFactor / gameSizeFactor), knopLeeg))
         {
-            cameraAudio.PlayOneShot(klikGeluid, (float)HandigeFuncties.GetPlayerPrefInt("volume"));
+            cameraAudio.PlayOneShot(klikGeluid, HandigeFuncties.GetPlayerPrefInt("volume"));
             if (stoplichtKleur == StoplichtKleur.Rood)
             {
                 stoplichtKleur = StoplichtKleur.Groen;

@@ -173,7 +173,7 @@ public class Weg
 	/// </summary>
 	public virtual void VoegAankomstToe(DeelnemerType type_in)
 	{
-		VoegAankomstToeTijd(type_in, (float)HandigeFuncties.PoissonRandomNumber(60 / autoPerMinuut));
+		VoegAankomstToeTijd(type_in, HandigeFuncties.PoissonRandomNumber(60 / autoPerMinuut));
 	}
 
 	public virtual void VoegAankomstToeTijd(DeelnemerType type_in, float tijd)

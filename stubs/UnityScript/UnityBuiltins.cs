@@ -15,10 +15,5 @@ namespace UnityScript.Lang
 		{
 			return float.Parse(value, CultureInfo.InvariantCulture);
 		}
-
-		public static float parseFloat(int value)
-		{
-			return value;
-		}
 	}
 }
