@@ -339,11 +339,11 @@ public class Deelnemer : MonoBehaviour
             // Differences of 1 degree or less count as straight ahead.
             if (Mathf.Abs(Mathf.DeltaAngle(HandigeFuncties.RichtingToEuler(lijnRichting), Mathf.Round(transform.eulerAngles.z))) > 1)
             {
-                int num = -1;
+                int kant = -1;
                 // A positive local y for the waypoint means it lies to the left.
                 if (transform.InverseTransformPoint(wegpunt2.transform.position).y > 0)
-                    num = 1;
-                if (num == -1)
+                    kant = 1;
+                if (kant == -1)
                     animator.SetTrigger("KnipperRechts");
                 else
                     animator.SetTrigger("KnipperLinks");
@@ -368,10 +368,10 @@ public class Deelnemer : MonoBehaviour
             float lijnRichting = handigeFuncties.BerekenLijnRichting(wegpunt.wegpuntPositie.x, wegpunt.wegpuntPositie.y, volgende.wegpuntPositie.x, volgende.wegpuntPositie.y);
             if (Mathf.Abs(Mathf.DeltaAngle(HandigeFuncties.RichtingToEuler(lijnRichting), Mathf.Round(transform.eulerAngles.z))) > 1.0f)
             {
-                int index = -1;
+                int kant = -1;
                 if (transform.InverseTransformPoint(volgende.transform.position).y > 0.0f)
-                    index = 1;
-                rigidbody2D.angularVelocity = index * snelheid * 0.31f;
+                    kant = 1;
+                rigidbody2D.angularVelocity = kant * snelheid * 0.31f;
                 gewensteRichting = HandigeFuncties.RichtingToEuler(lijnRichting);
                 // Stored with its sign so GaRijden can detect overshoot.
                 deltaHoek = Mathf.DeltaAngle(Mathf.Round(transform.eulerAngles.z), gewensteRichting);

@@ -39,20 +39,20 @@ public class HandigeFuncties
         float lijnDy = y2 - y1;
         float referentieDx = referentieX - x1;
         float referentieDy = referentieY - y1;
-        float value = 0.0f;
+        float richting = 0.0f;
         if (Mathf.Pow(lijnDx, 2f) + Mathf.Pow(lijnDy, 2f) == 0 || Mathf.Pow(referentieDx, 2f) + Mathf.Pow(referentieDy, 2f) == 0)
         {
-            value = 0.0f;
+            richting = 0.0f;
         }
         else
         {
             float cosHoek = (lijnDx * referentieDx + lijnDy * referentieDy) / (Mathf.Sqrt(Mathf.Pow(lijnDx, 2f) + Mathf.Pow(lijnDy, 2f)) * Mathf.Sqrt(Mathf.Pow(referentieDx, 2f) + Mathf.Pow(referentieDy, 2f)));
             // Truncating into the table: a cosine of 0 gives index 180, acos(0) = π/2.
-            value = this.acosLookupArray[(int)((cosHoek + 1f) * 180f)];
+            richting = this.acosLookupArray[(int)((cosHoek + 1f) * 180f)];
         }
         if (lijnDx < 0)
-            value = 6.28318548f - value;
-        return value;
+            richting = 6.28318548f - richting;
+        return richting;
     }
 
     /// <summary>
@@ -91,10 +91,10 @@ public class HandigeFuncties
     /// </summary>
     public static int GetPlayerPrefInt(string key)
     {
-        int num = 0;
+        int waarde = 0;
         if (PlayerPrefs.HasKey(key))
-            num = PlayerPrefs.GetInt(key);
-        return num;
+            waarde = PlayerPrefs.GetInt(key);
+        return waarde;
     }
 
     public static void UnlockAchievement(string achievementId, int state)

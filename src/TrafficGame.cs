@@ -363,106 +363,106 @@ public class TrafficGame
 		klikGeluid = (AudioClip)(Resources.Load("sounds/effects/click"));
 		puntGeluid = (AudioClip)(Resources.Load("sounds/effects/point"));
 
-		TextAsset bindData = (TextAsset)(Resources.Load("Data/levels", typeof(TextAsset)));
+		TextAsset levelsData = (TextAsset)(Resources.Load("Data/levels", typeof(TextAsset)));
 		// Each data file is one record per line with ';'-separated fields. Rows with the wrong
 		// field count are skipped, which also drops blank lines and any trailing empty line.
-		string[] data = bindData.text.Split(new string[] { "\n" }, StringSplitOptions.None);
+		string[] data = levelsData.text.Split(new string[] { "\n" }, StringSplitOptions.None);
 
 		for (var i = 0; i < data.Length; i++)
 		{
-			string[] bindData2 = data[i].Split(new string[] { ";" }, StringSplitOptions.None);
+			string[] velden = data[i].Split(new string[] { ";" }, StringSplitOptions.None);
 
-			if (bindData2.Length == 5)
+			if (velden.Length == 5)
 			{
-				if (UnityBuiltins.parseInt(bindData2[0]) == levelNummer)
+				if (UnityBuiltins.parseInt(velden[0]) == levelNummer)
 				{
 					// Achtergrond
 					SpriteRenderer rendererAchtergrond = (SpriteRenderer)achtergrondObject.GetComponent(typeof(SpriteRenderer));
-					Debug.Log("images/levels/" + bindData2[1]);
-					rendererAchtergrond.sprite = (Sprite)(Resources.Load("images/levels/" + bindData2[1], typeof(Sprite)));
+					Debug.Log("images/levels/" + velden[1]);
+					rendererAchtergrond.sprite = (Sprite)(Resources.Load("images/levels/" + velden[1], typeof(Sprite)));
 					achtergrondObject.transform.localScale = new Vector3(positieFactor, positieFactor, positieFactor);
 
 					// Medal targets are parsed as floats and truncated, so "1500.7" becomes 1500.
-					doelBrons = (int)UnityBuiltins.parseFloat(bindData2[2]);
-					doelZilver = (int)UnityBuiltins.parseFloat(bindData2[3]);
-					doelGoud = (int)UnityBuiltins.parseFloat(bindData2[4]);
+					doelBrons = (int)UnityBuiltins.parseFloat(velden[2]);
+					doelZilver = (int)UnityBuiltins.parseFloat(velden[3]);
+					doelGoud = (int)UnityBuiltins.parseFloat(velden[4]);
 				}
 			}
 		}
 
-		Resources.UnloadAsset(bindData);
+		Resources.UnloadAsset(levelsData);
 
-		TextAsset bindData22 = (TextAsset)(Resources.Load("Data/level_stoplichten", typeof(TextAsset)));
-		data = bindData22.text.Split(new string[] { "\n" }, StringSplitOptions.None);
+		TextAsset stoplichtenData = (TextAsset)(Resources.Load("Data/level_stoplichten", typeof(TextAsset)));
+		data = stoplichtenData.text.Split(new string[] { "\n" }, StringSplitOptions.None);
 
 		for (var i = 0; i < data.Length; i++)
 		{
-			string[] bindData2 = data[i].Split(new string[] { ";" }, StringSplitOptions.None);
+			string[] velden = data[i].Split(new string[] { ";" }, StringSplitOptions.None);
 
-			if (bindData2.Length == 6)
+			if (velden.Length == 6)
 			{
-				if (UnityBuiltins.parseInt(bindData2[0]) == levelNummer)
+				if (UnityBuiltins.parseInt(velden[0]) == levelNummer)
 				{
 					// Fields 4 and 5 are grid coordinates; world x = leftBorderMenu + x *
 					// positieFactor and y is negated because the level grows downward.
-					GameObject stoplicht = (GameObject)(UnityEngine.Object.Instantiate(stoplichtPrefab, new Vector3(leftBorderMenu + UnityBuiltins.parseInt(bindData2[4]) * positieFactor, -topBorderMenu - UnityBuiltins.parseInt(bindData2[5]) * positieFactor, 0), Quaternion.identity));
+					GameObject stoplicht = (GameObject)(UnityEngine.Object.Instantiate(stoplichtPrefab, new Vector3(leftBorderMenu + UnityBuiltins.parseInt(velden[4]) * positieFactor, -topBorderMenu - UnityBuiltins.parseInt(velden[5]) * positieFactor, 0), Quaternion.identity));
 					stoplichten.Add(stoplicht.GetComponent("Stoplicht") as Stoplicht);
-					stoplichten[stoplichten.Count - 1].SetStoplichtEigenschappen(UnityBuiltins.parseInt(bindData2[1]), UnityBuiltins.parseInt(bindData2[2]), UnityBuiltins.parseInt(bindData2[3]), UnityBuiltins.parseInt(bindData2[4]), UnityBuiltins.parseInt(bindData2[5]), positieFactor, leftBorderMenu, topBorderMenu);
+					stoplichten[stoplichten.Count - 1].SetStoplichtEigenschappen(UnityBuiltins.parseInt(velden[1]), UnityBuiltins.parseInt(velden[2]), UnityBuiltins.parseInt(velden[3]), UnityBuiltins.parseInt(velden[4]), UnityBuiltins.parseInt(velden[5]), positieFactor, leftBorderMenu, topBorderMenu);
 				}
 			}
 		}
 
-		Resources.UnloadAsset(bindData22);
+		Resources.UnloadAsset(stoplichtenData);
 
-		TextAsset bindData23 = (TextAsset)(Resources.Load("Data/level_wegen", typeof(TextAsset)));
-		data = bindData23.text.Split(new string[] { "\n" }, StringSplitOptions.None);
+		TextAsset wegenData = (TextAsset)(Resources.Load("Data/level_wegen", typeof(TextAsset)));
+		data = wegenData.text.Split(new string[] { "\n" }, StringSplitOptions.None);
 
 		for (var i = 0; i < data.Length; i++)
 		{
-			string[] bindData2 = data[i].Split(new string[] { ";" }, StringSplitOptions.None);
+			string[] velden = data[i].Split(new string[] { ";" }, StringSplitOptions.None);
 
-			if (bindData2.Length == 7)
+			if (velden.Length == 7)
 			{
-				if (UnityBuiltins.parseInt(bindData2[0]) == levelNummer)
+				if (UnityBuiltins.parseInt(velden[0]) == levelNummer)
 				{
 					// The first row for a road id creates the road, using the spawner at that
 					// row's x,y. Later rows with the same id only add points, so the first row
 					// must be the start point.
-					if (wegen.ContainsKey(UnityBuiltins.parseInt(bindData2[1])) == false)
+					if (wegen.ContainsKey(UnityBuiltins.parseInt(velden[1])) == false)
 					{
-						Spawner spawner = BepaalSpawner(UnityBuiltins.parseInt(bindData2[3]), UnityBuiltins.parseInt(bindData2[4]));
-						wegen[UnityBuiltins.parseInt(bindData2[1])] = new Weg(UnityBuiltins.parseInt(bindData2[1]), deelnemerObjectenLijst, wegpuntPrefab, deelnemerPrefab, rookPrefab, smileyPrefab, spawner);
+						Spawner spawner = BepaalSpawner(UnityBuiltins.parseInt(velden[3]), UnityBuiltins.parseInt(velden[4]));
+						wegen[UnityBuiltins.parseInt(velden[1])] = new Weg(UnityBuiltins.parseInt(velden[1]), deelnemerObjectenLijst, wegpuntPrefab, deelnemerPrefab, rookPrefab, smileyPrefab, spawner);
 					}
 
-					wegen[UnityBuiltins.parseInt(bindData2[1])].VoegPuntToe(UnityBuiltins.parseInt(bindData2[2]), UnityBuiltins.parseInt(bindData2[3]), UnityBuiltins.parseInt(bindData2[4]), UnityBuiltins.parseInt(bindData2[5]), UnityBuiltins.parseFloat(bindData2[6]), positieFactor, leftBorderMenu, topBorderMenu);
+					wegen[UnityBuiltins.parseInt(velden[1])].VoegPuntToe(UnityBuiltins.parseInt(velden[2]), UnityBuiltins.parseInt(velden[3]), UnityBuiltins.parseInt(velden[4]), UnityBuiltins.parseInt(velden[5]), UnityBuiltins.parseFloat(velden[6]), positieFactor, leftBorderMenu, topBorderMenu);
 				}
 			}
 		}
 
-		Resources.UnloadAsset(bindData23);
+		Resources.UnloadAsset(wegenData);
 
 		// Beweging deelnemers
-		TextAsset bindData24 = (TextAsset)(Resources.Load("Data/level_deelnemers", typeof(TextAsset)));
-		data = bindData24.text.Split(new string[] { "\n" }, StringSplitOptions.None);
+		TextAsset deelnemersData = (TextAsset)(Resources.Load("Data/level_deelnemers", typeof(TextAsset)));
+		data = deelnemersData.text.Split(new string[] { "\n" }, StringSplitOptions.None);
 
 		for (var i = 0; i < data.Length; i++)
 		{
-			string[] bindData2 = data[i].Split(new string[] { ";" }, StringSplitOptions.None);
+			string[] velden = data[i].Split(new string[] { ";" }, StringSplitOptions.None);
 
-			if (bindData2.Length == 4)
+			if (velden.Length == 4)
 			{
-				if (UnityBuiltins.parseInt(bindData2[0]) == levelNummer)
+				if (UnityBuiltins.parseInt(velden[0]) == levelNummer)
 				{
 					// Each road id here must already exist in the road data, otherwise the
 					// dictionary lookup throws. The rate is overwritten by every row for that
 					// road, so the last row wins.
-					wegen[UnityBuiltins.parseInt(bindData2[1])].autoPerMinuut = UnityBuiltins.parseInt(bindData2[2]);
-					wegen[UnityBuiltins.parseInt(bindData2[1])].VoegAankomstToeTijd(DeelnemerType.Auto, UnityBuiltins.parseInt(bindData2[3]));
+					wegen[UnityBuiltins.parseInt(velden[1])].autoPerMinuut = UnityBuiltins.parseInt(velden[2]);
+					wegen[UnityBuiltins.parseInt(velden[1])].VoegAankomstToeTijd(DeelnemerType.Auto, UnityBuiltins.parseInt(velden[3]));
 				}
 			}
 		}
 
-		Resources.UnloadAsset(bindData24);
+		Resources.UnloadAsset(deelnemersData);
 
 		InitAds();
 		AdmobAdTonen();
@@ -490,9 +490,9 @@ public class TrafficGame
 
 		if (spawnerBestaatAl == false)
 		{
-			var castedObject = ((GameObject)(UnityEngine.Object.Instantiate(spawnerPrefab, new Vector3(leftBorderMenu + x_in * positieFactor, -topBorderMenu - y_in * positieFactor, 0), Quaternion.identity)));
-			castedObject.transform.localScale = new Vector3(positieFactor, positieFactor, positieFactor);
-			spawners.Add((castedObject.GetComponent("Spawner") as Spawner));
+			var spawnerObject = ((GameObject)(UnityEngine.Object.Instantiate(spawnerPrefab, new Vector3(leftBorderMenu + x_in * positieFactor, -topBorderMenu - y_in * positieFactor, 0), Quaternion.identity)));
+			spawnerObject.transform.localScale = new Vector3(positieFactor, positieFactor, positieFactor);
+			spawners.Add((spawnerObject.GetComponent("Spawner") as Spawner));
 
 			spawners[spawners.Count - 1].SetSpawnerEigenschappen(x_in, y_in, positieFactor, leftBorderMenu, topBorderMenu);
 			spawner = spawners[spawners.Count - 1];

@@ -45,12 +45,12 @@ public class Weg
 	public virtual void VoegPuntToe(int nummer_in, int x_in, int y_in, int punten_in, float snelheidsFactor,
 		float positieFactor, float leftBorderMenu, float topBorderMenu)
 	{
-		GameObject weg = (GameObject)UnityEngine.Object.Instantiate(
+		GameObject wegpunt = (GameObject)UnityEngine.Object.Instantiate(
 			                 wegpuntPrefab,
 			                 new Vector3(leftBorderMenu + x_in * positieFactor, -topBorderMenu - y_in * positieFactor, 0),
 			                 Quaternion.identity);
-		weg.transform.localScale = new Vector3(positieFactor, positieFactor, positieFactor);
-		wegPunten.Add(weg.GetComponent("Wegpunt") as Wegpunt);
+		wegpunt.transform.localScale = new Vector3(positieFactor, positieFactor, positieFactor);
+		wegPunten.Add(wegpunt.GetComponent("Wegpunt") as Wegpunt);
 		// Relies on the component just added being last in the list.
 		wegPunten[wegPunten.Count - 1].SetWegpuntEigenschappen(wegNummer, nummer_in, x_in, y_in, punten_in, snelheidsFactor);
 	}
@@ -60,17 +60,17 @@ public class Weg
 	/// </summary>
 	public virtual void VoegDeelnemerToe(DeelnemerType type_in, float positieFactor, float leftBorder, float topBorder)
 	{
-		var randomPositie = GetVrijePositie(positieFactor, leftBorder, topBorder);
+		var vrijePositie = GetVrijePositie(positieFactor, leftBorder, topBorder);
 		var deelnemer = (GameObject)UnityEngine.Object.Instantiate(
 			                deelnemerPrefab,
-			                new Vector3(leftBorder + randomPositie.x * positieFactor, -topBorder - randomPositie.y * positieFactor, 0),
+			                new Vector3(leftBorder + vrijePositie.x * positieFactor, -topBorder - vrijePositie.y * positieFactor, 0),
 			                Quaternion.identity);
 		wegDeelnemers.Add(deelnemer.GetComponent("Deelnemer") as Deelnemer);
 		var handigeFuncties = new HandigeFuncties();
 		var hoek = handigeFuncties.BerekenLijnRichting(wegPunten[0].wegpuntPositie.x, wegPunten[0].wegpuntPositie.y,
 			wegPunten[1].wegpuntPositie.x, wegPunten[1].wegpuntPositie.y);
 		wegDeelnemers[wegDeelnemers.Count - 1].SetDeelnemerEigenschappen(wegNummer, deelnemerCounter, type_in,
-			deelnemerObjectenLijst[UnityEngine.Random.Range(0, deelnemerObjectenLijst.Count)], (int)randomPositie.x, (int)randomPositie.y,
+			deelnemerObjectenLijst[UnityEngine.Random.Range(0, deelnemerObjectenLijst.Count)], (int)vrijePositie.x, (int)vrijePositie.y,
 			hoek, positieFactor, leftBorder, topBorder, moeilijkheidsfactor,
 			rookPrefab, smileyPrefab);
 
@@ -86,26 +86,26 @@ public class Weg
 	/// </summary>
 	public virtual Vector2 GetVrijePositie(float positieFactor, float leftBorder, float topBorder)
 	{
-		Vector2 randomPositie = new Vector2();
+		Vector2 vrijePositie = new Vector2();
 		var gevonden = false;
 		int i;
 
 		// Probes start 150 board units inside the edge.
-		var tbv = 150 * positieFactor;
-		var tbv1 = (int)(tbv);
-		int nav = 100;
-		int teller = 300;
+		var binnenRand = 150 * positieFactor;
+		var binnenRandAfgerond = (int)binnenRand;
+		int vakGrootte = 100;
+		int maxVakken = 300;
 
 		if (wegPunten[0].wegpuntPositie.x == 0)
 		{
 			gevonden = false;
-			randomPositie.y = wegPunten[0].wegpuntPositie.y;
-			for (i = 1; !gevonden && i < teller; i++)
+			vrijePositie.y = wegPunten[0].wegpuntPositie.y;
+			for (i = 1; !gevonden && i < maxVakken; i++)
 			{
-				if (Physics2D.Raycast(new Vector2(leftBorder + tbv1 - i * nav * positieFactor, -topBorder - randomPositie.y * positieFactor),
+				if (Physics2D.Raycast(new Vector2(leftBorder + binnenRandAfgerond - i * vakGrootte * positieFactor, -topBorder - vrijePositie.y * positieFactor),
 					    -Vector2.right).collider == null)
 				{
-					randomPositie.x = -(i + 1) * nav;
+					vrijePositie.x = -(i + 1) * vakGrootte;
 					gevonden = true;
 					break;
 				}
@@ -115,14 +115,14 @@ public class Weg
 		if (wegPunten[0].wegpuntPositie.x == 2728)
 		{
 			gevonden = false;
-			randomPositie.y = wegPunten[0].wegpuntPositie.y;
-			for (i = 1; !gevonden && i < teller; i++)
+			vrijePositie.y = wegPunten[0].wegpuntPositie.y;
+			for (i = 1; !gevonden && i < maxVakken; i++)
 			{
 				if (
-					Physics2D.Raycast(new Vector2(leftBorder - tbv1 + wegPunten[0].wegpuntPositie.x * positieFactor + i * nav * positieFactor,
-						-topBorder - randomPositie.y * positieFactor), Vector2.right).collider == null)
+					Physics2D.Raycast(new Vector2(leftBorder - binnenRandAfgerond + wegPunten[0].wegpuntPositie.x * positieFactor + i * vakGrootte * positieFactor,
+						-topBorder - vrijePositie.y * positieFactor), Vector2.right).collider == null)
 				{
-					randomPositie.x = wegPunten[0].wegpuntPositie.x + (i + 1) * nav;
+					vrijePositie.x = wegPunten[0].wegpuntPositie.x + (i + 1) * vakGrootte;
 					gevonden = true;
 					break;
 				}
@@ -133,15 +133,15 @@ public class Weg
 		if (wegPunten[0].wegpuntPositie.y == 0)
 		{
 			gevonden = false;
-			randomPositie.x = wegPunten[0].wegpuntPositie.x;
-			for (i = 1; !gevonden && i < teller; i++)
+			vrijePositie.x = wegPunten[0].wegpuntPositie.x;
+			for (i = 1; !gevonden && i < maxVakken; i++)
 			{
-				var yy = (int)(-topBorder - tbv1 + i * nav * positieFactor);
+				var proefY = (int)(-topBorder - binnenRandAfgerond + i * vakGrootte * positieFactor);
 				if (
-					Physics2D.Raycast(new Vector2(leftBorder + randomPositie.x * positieFactor, yy), Vector2.up).collider ==
+					Physics2D.Raycast(new Vector2(leftBorder + vrijePositie.x * positieFactor, proefY), Vector2.up).collider ==
 					null)
 				{
-					randomPositie.y = -(i + 1) * nav;
+					vrijePositie.y = -(i + 1) * vakGrootte;
 					gevonden = true;
 					break;
 				}
@@ -151,20 +151,20 @@ public class Weg
 		if (wegPunten[0].wegpuntPositie.y == 1536)
 		{
 			gevonden = false;
-			randomPositie.x = wegPunten[0].wegpuntPositie.x;
-			for (i = 1; !gevonden && i < teller; i++)
+			vrijePositie.x = wegPunten[0].wegpuntPositie.x;
+			for (i = 1; !gevonden && i < maxVakken; i++)
 			{
-				var yy = (int)(-topBorder - (wegPunten[0].wegpuntPositie.y + i * nav) * positieFactor + tbv1);
-				if (Physics2D.Raycast(new Vector2(leftBorder + randomPositie.x * positieFactor, yy), -Vector2.up).collider ==
+				var proefY = (int)(-topBorder - (wegPunten[0].wegpuntPositie.y + i * vakGrootte) * positieFactor + binnenRandAfgerond);
+				if (Physics2D.Raycast(new Vector2(leftBorder + vrijePositie.x * positieFactor, proefY), -Vector2.up).collider ==
 				    null)
 				{
-					randomPositie.y = wegPunten[0].wegpuntPositie.y + (i + 1) * nav;
+					vrijePositie.y = wegPunten[0].wegpuntPositie.y + (i + 1) * vakGrootte;
 					gevonden = true;
 					break;
 				}
 			}
 		}
-		return randomPositie;
+		return vrijePositie;
 	}
 
 	/// <summary>
