@@ -42,8 +42,7 @@ public class Spawner : MonoBehaviour
 
     public virtual void VoegWachterToe(Weg weg, DeelnemerType type)
     {
-        Wachtende item = new Wachtende(weg, type);
-        wachtLijst.Add(item);
+        wachtLijst.Add(new Wachtende(weg, type));
     }
 
     /// <summary>

@@ -55,20 +55,10 @@ public class Stoplicht : MonoBehaviour
         // The stop line spans the longer axis of the two points and is 25 units deep.
         stopStreep = gameObject.AddComponent("BoxCollider2D") as BoxCollider2D;
         stopStreep.isTrigger = true;
-        Vector2 grootte = stopStreep.size;
-        grootte.x = Mathf.Max(Mathf.Abs(positie2.x - positie1.x), Mathf.Abs(positie2.y - positie1.y));
-        stopStreep.size = grootte;
-        grootte = stopStreep.size;
-        grootte.y = 25f;
-        stopStreep.size = grootte;
-        Vector2 midden = stopStreep.center;
+        stopStreep.size = new Vector2(Mathf.Max(Mathf.Abs(positie2.x - positie1.x), Mathf.Abs(positie2.y - positie1.y)), 25f);
         // Shifted by half its length so the box extends from the light's origin backwards along
         // the line.
-        midden.x = -stopStreep.size.x / 2f;
-        stopStreep.center = midden;
-        midden = stopStreep.center;
-        midden.y = 0f;
-        stopStreep.center = midden;
+        stopStreep.center = new Vector2(-stopStreep.size.x / 2f, 0f);
         transform.Find("sprite").transform.rotation = Quaternion.LookRotation(-Vector3.back, transform.forward);
     }
 

@@ -97,16 +97,10 @@ public class TrafficGame
 		
 		// Moves the camera so world (0,0) sits at the top-left of the screen and the level extends
 		// in +x and -y, matching the negated y in every Instantiate call.
-		float widthCamera = (Screen.width / 2 * gameSizeFactor);
-		
-		Vector3 CameraPosition = Camera.main.camera.transform.position;
-		CameraPosition.x = widthCamera;
-		Camera.main.camera.transform.position = CameraPosition;
-		
-		float heightCamera = -(Screen.height / 2 * gameSizeFactor);
-		CameraPosition = Camera.main.camera.transform.position;
-		CameraPosition.y = heightCamera;
-		Camera.main.camera.transform.position = CameraPosition;
+		Vector3 cameraPositie = Camera.main.camera.transform.position;
+		cameraPositie.x = Screen.width / 2 * gameSizeFactor;
+		cameraPositie.y = -(Screen.height / 2 * gameSizeFactor);
+		Camera.main.camera.transform.position = cameraPositie;
 
 		stoplichten = new List<Stoplicht>();
 		deelnemers = new List<Deelnemer>();
@@ -313,11 +307,9 @@ public class TrafficGame
 			// points but call HappyCombo only once.
 			aantalHappyCombos++;
 			
-			Dictionary<int, Weg>.Enumerator weggenEnumerator = wegen.GetEnumerator();
-			
-			while (weggenEnumerator.MoveNext())
+			foreach (Weg weg in wegen.Values)
 			{
-				weggenEnumerator.Current.Value.HappyCombo();
+				weg.HappyCombo();
 			}
 		}
 	}
@@ -518,11 +510,9 @@ public class TrafficGame
 			gameOver = true;
 			gameOverTijd = Time.realtimeSinceStartup;
 
-			Dictionary<int, Weg>.Enumerator weggenEnumerator = wegen.GetEnumerator();
-
-			while (weggenEnumerator.MoveNext())
+			foreach (Weg weg in wegen.Values)
 			{
-				weggenEnumerator.Current.Value.Crash();
+				weg.Crash();
 			}
 		}
 	}
@@ -575,11 +565,9 @@ public class TrafficGame
 			{
 				Debug.Log("meer aankomsten" + gameTijd);
 				this.VerversBanner();
-				Dictionary<int, Weg>.Enumerator weggenEnumerator = wegen.GetEnumerator();
-
-				while (weggenEnumerator.MoveNext())
+				foreach (Weg weg in wegen.Values)
 				{
-					weggenEnumerator.Current.Value.VerhoogMoeilijkheid();
+					weg.VerhoogMoeilijkheid();
 				}
 			}
 
@@ -596,11 +584,9 @@ public class TrafficGame
 				spawner.UpdateSpawner();
 			}
 
-			Dictionary<int, Weg>.Enumerator weggenEnumerator2 = wegen.GetEnumerator();
-
-			while (weggenEnumerator2.MoveNext())
+			foreach (Weg weg in wegen.Values)
 			{
-				weggenEnumerator2.Current.Value.UpdateWeg(stap, positieFactor, leftBorderMenu, topBorderMenu);
+				weg.UpdateWeg(stap, positieFactor, leftBorderMenu, topBorderMenu);
 			}
 		}
 	}
