@@ -51,7 +51,7 @@ public class HandigeFuncties
             richting = this.acosLookupArray[(int)((cosHoek + 1f) * 180f)];
         }
         if (lijnDx < 0)
-            richting = 6.28318548f - richting;
+            richting = 2f * Mathf.PI - richting;
         return richting;
     }
 
@@ -78,12 +78,12 @@ public class HandigeFuncties
     public static float RichtingToEuler(float richting)
     {
         // Radians 0 maps to 90 degrees Euler; π/2 maps to 0.
-        return -(richting * 180f / 3.14159274f + 90f) + 180f;
+        return -(richting * 180f / Mathf.PI + 90f) + 180f;
     }
 
     public static float EulerToRichting(float euler)
     {
-        return (-(euler - 180f) - 90f) / 180f * 3.14159274f;
+        return (-(euler - 180f) - 90f) / 180f * Mathf.PI;
     }
 
     /// <summary>
