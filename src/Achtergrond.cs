@@ -10,15 +10,15 @@ public class achtergrond : MonoBehaviour
 	{
 	}
 
-	public new virtual void Start()
+	public virtual void Start()
 	{
 	}
 
-	public new virtual void Update()
+	public virtual void Update()
 	{
 	}
 
-	public new virtual void Main()
+	public virtual void Main()
 	{
 	}
 }

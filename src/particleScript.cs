@@ -8,13 +8,13 @@ public class particleScript : MonoBehaviour
 	{
 	}
 
-	public new virtual void Start()
+	public virtual void Start()
 	{
 		// Draws particles on the smiley sorting layer.
 		renderer.sortingLayerName = "smiley";
 	}
 
-	public new virtual void Main()
+	public virtual void Main()
 	{
 	}
 }

@@ -38,7 +38,7 @@ public class smileyScript : MonoBehaviour
 		audio.PlayOneShot(woedendGeluid, 1F);
 	}
 
-	public new virtual void Main()
+	public virtual void Main()
 	{
 	}
 }
