@@ -180,8 +180,8 @@ public class Deelnemer : MonoBehaviour
                     achterkantGeraakt = true;
                 }
             }
-            // A vehicle ahead within following distance takes priority over anything the front
-            // point touches in the same step.
+            // A vehicle ahead within following distance keeps this one stopped: lights and waypoints
+            // under the front point are passed over in that step, but touching a road user still crashes.
             if (achterkantGeraakt)
             {
                 StopMetRijden("achterkant");
@@ -190,9 +190,13 @@ public class Deelnemer : MonoBehaviour
             {
                 GaRijden();
             }
-            for (int i = 0; !achterkantGeraakt && i < voorColliders.Length; i++)
+            for (int i = 0; i < voorColliders.Length; i++)
             {
                 Collider2D voor = voorColliders[i];
+                if (achterkantGeraakt && voor.tag != "deelnemer")
+                {
+                    continue;
+                }
                 if (voor.tag == "stoplicht")
                 {
                     stopstreepGeraakt = true;

@@ -293,6 +293,15 @@ public class LevelTests
 			Assert.Equal(5, PlayerPrefs.GetInt("aantal_combos"));
 			Assert.Single(Game.Drawn("label", "\"105\""));
 		}
+		using (var game = new Game())
+		{
+			// Car 2.3 drives into the rear half of car 1.4 while its following-distance point lies on 1.4's rear.
+			TrafficGame level = game.Level(1);
+			game.Tap("", 0);
+			game.Do("wait 14");
+			game.Tap("", 1);
+			Assert.Contains("GAME OVER: deelnemer 2.3 raakt deelnemer 1.4", game.Until(() => level.gameOver, 45));
+		}
 	}
 
 	[Fact]
